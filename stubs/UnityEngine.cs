@@ -69,13 +69,11 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		internal int stage;
 
-		internal void Call(string method) {
+		internal object Call(string method) =>
 			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
-		}
 
 		public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
-		public void StartCoroutine(string methodName) =>
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+		public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Call(methodName));
 	}
 
 	public class Transform : Component {
