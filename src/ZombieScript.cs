@@ -32,7 +32,7 @@ public class ZombieScript : MonoBehaviour {
 		// Game over fires once the grow tween reaches its exact 2.1 end scale.
 		if(gameObject && zombieImage.localScale == new Vector3(2.1f, 2.1f, 2.1f)) {
 			Debug.Log("ate brains");
-			ZombeAteBrains();
+			ZombieAteBrains();
 		}
 	}
 
@@ -42,7 +42,7 @@ public class ZombieScript : MonoBehaviour {
 		zombieSound.Play();
 	}
 
-	void ZombeAteBrains() {
+	void ZombieAteBrains() {
 		// Destroy takes effect at frame end, so GameOver still runs.
 		Destroy(gameObject);
 		pauseMenu.GameOver();
