@@ -27,7 +27,7 @@ public class SpawnZombieScript : MonoBehaviour {
 	}
 
 	private void SpawnObject() {
-		GameObject clonedObj = Instantiate(spawnedObject, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+		GameObject clonedObj = Instantiate(spawnedObject, gameObject.transform.position, gameObject.transform.rotation);
 		clonedObj.transform.parent = parentObject;
 	}
 
