@@ -12,14 +12,13 @@ public class ZombieScript : MonoBehaviour {
 	private PauseMenu pauseMenu;
 
 	void Start () {
-		Image thiz = gameObject.GetComponent<Image>();
 		zombieImage = GetComponent<RectTransform>();
 		zombieSound = GetComponent<AudioSource>();
 
 		// Both arrays must be non-empty; the int Random.Range excludes its upper bound.
 		zombieSound.clip = clipArray[Random.Range(0, clipArray.Length)];
 
-		thiz.sprite = spriteArray[Random.Range(0, spriteArray.Length)];
+		gameObject.GetComponent<Image>().sprite = spriteArray[Random.Range(0, spriteArray.Length)];
 		zombieImage.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 
 		pauseMenu = GameObject.Find("_BigBro").GetComponent<PauseMenu>();
@@ -37,8 +36,7 @@ public class ZombieScript : MonoBehaviour {
 	}
 
 	void ZombieAttack() {
-		float n = Random.Range(1f, 2f);
-		zombieImage.DOScale(2.1f, n);
+		zombieImage.DOScale(2.1f, Random.Range(1f, 2f));
 		zombieSound.Play();
 	}
 
