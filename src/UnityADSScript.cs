@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 public class UnityADSScript : MonoBehaviour {
-	private int n;
+	private int counter;
 	
 	void Awake() {
 		if(Advertisement.isSupported) {
@@ -28,6 +28,6 @@ public class UnityADSScript : MonoBehaviour {
 	}
 
 	public void IncreaseCounter() {
-		n++;
+		counter++;
 	}
 }
