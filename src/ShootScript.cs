@@ -95,19 +95,19 @@ public class ShootScript : MonoBehaviour {
 	public void CheckZombieKilled() {
 
 		// Find zombie
-		GameObject theObj = GameObject.Find("ZombieImage(Clone)");
+		GameObject zombie = GameObject.Find("ZombieImage(Clone)");
 		Debug.Log("Found");
 
 		// Check if zombie presents
-		if (theObj)
+		if (zombie)
 		{
-				RectTransform theZ = theObj.GetComponent<RectTransform>();
+				RectTransform zombieRect = zombie.GetComponent<RectTransform>();
 				// Kill window is a uniform scale of 0.8 to 1.3: magnitudes 0.8·√3≈1.39 to
 				// 1.3·√3≈2.25. Zombies grow from 0.2 to 2.1.
-				if (theZ.localScale.magnitude >= lowBorderScale.magnitude && 
-					theZ.localScale.magnitude <= highBorderScale.magnitude)
+				if (zombieRect.localScale.magnitude >= lowBorderScale.magnitude && 
+					zombieRect.localScale.magnitude <= highBorderScale.magnitude)
 				{
-					Destroy(theObj);
+					Destroy(zombie);
 					killedZombieCounter++;
 					// Only a kill schedules the next spawn.
 					spawnPoint.RestartTimer();
